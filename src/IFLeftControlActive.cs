@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[System.Serializable]
+public class IFLeftControlActive : MonoBehaviour {
+	public int L_anchorValue;
+	public int R_anchorValue;
+
+	public virtual void  Main (){
+	}
+}

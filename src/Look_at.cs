@@ -1,0 +1,27 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class Look_at : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.Transform target;
+
+    public Look_at()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // Runs every frame so this object keeps facing target as it moves.
+        this.transform.LookAt(this.target);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

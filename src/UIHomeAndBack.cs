@@ -1,0 +1,94 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UIHomeAndBack : MonoBehaviour
+{
+	private float nextClick = 0f;
+	private float clickInterval;
+
+	public UIHomeAndBack ()
+	{
+		clickInterval = 0.25f;
+	}
+
+	public ui_events_onbackbuttonpressed btn_Action;
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		DeviceBackButtonPressed();
+	}
+
+	public virtual void ExecuteEvent (ui_events_onbackbuttonpressed action)
+	{
+		switch (action)
+		{
+		case ui_events_onbackbuttonpressed.onSettings:
+			if(GlobalFunctions.GameControl.additiveLoad)
+			{
+				GlobalFunctions.GameControl.additiveLoad = false;
+				MoPubEvents.ShowBanner();
+				GameObject s;
+				s = GameObject.Find("Settings");
+				Destroy(s);
+			}
+			else
+				Application.LoadLevel("02_Level_Selection");
+			nextClick = Time.unscaledTime + clickInterval;
+			break;
+			
+		case ui_events_onbackbuttonpressed.onGarage:
+			if(GlobalFunctions.GameControl.additiveLoad)
+			{
+				GlobalFunctions.GameControl.additiveLoad = false;
+				MoPubEvents.ShowBanner();
+				GameObject r;
+				r = GameObject.Find("Rover_Lab");
+				Destroy(r);
+			}
+			else
+				Application.LoadLevel("02_Level_Selection");
+			nextClick = Time.unscaledTime + clickInterval;
+			break;
+			
+		case ui_events_onbackbuttonpressed.onLevelSelect:
+			Application.LoadLevel("38_GameIntro");
+			nextClick = Time.unscaledTime + clickInterval;
+			break;
+			
+		case ui_events_onbackbuttonpressed.onStartup:
+			return;
+			
+		case ui_events_onbackbuttonpressed.onLevelEnd:
+			nextClick = Time.unscaledTime + clickInterval;
+			Application.LoadLevel("02_Level_Selection");
+			break;
+			
+		case ui_events_onbackbuttonpressed.SelectAction:
+			Debug.Log("Select One of the Actions Below");
+			break;
+			
+		default:
+			Debug.Log("Select One of the Actions Below");
+			break;
+		}
+	}
+
+	public virtual void OnClick ()
+	{
+
+	}
+
+	public virtual void DeviceBackButtonPressed ()
+	{
+		if (Application.platform == RuntimePlatform.Android && Input.GetKey(KeyCode.Escape) && !(Time.unscaledTime <= nextClick))
+		{
+			ExecuteEvent(btn_Action);
+		}
+	}
+}
