@@ -80,6 +80,13 @@ public class roverHealth : MonoBehaviour {
 	/// this level raised it.
 	/// </summary>
 	public virtual void Start() {
+		this.roverObject = this.gameObject;
+		this.HUD_HealthBar = GameObject.Find("HUD_HealthBar");
+		this.HUD_BatteryBar = GameObject.Find("HUD_BatteryBar");
+		this.parkingIndicator = GameObject.Find("ParkingIndicator");
+		// The rover starts with the health and battery that the garage upgrades.
+		this.cc = GlobalFunctions.GameControl.roverHealth;
+		this.batteryLife = GlobalFunctions.GameControl.roverBattery;
 		this.currIndex = GlobalFunctions.GameControl.currLevelIndex;
 		this.idealScore = GlobalFunctions.GameControl.levelData[this.currIndex].levelScore;
 		Debug.Log("CurrIndex:" + this.currIndex);
@@ -94,6 +101,39 @@ public class roverHealth : MonoBehaviour {
 		this.currentXP = GlobalFunctions.GameControl.points;
 		GlobalFunctions.GameControl.PrevXPLevel = GlobalFunctions.GameControl.XPLevel();
 		this.rockHitAudioSource.clip = this.rockHitClip;
+	}
+
+	/// <summary>
+	/// Each frame: battery, topple, HUD bars, damage looks and the parking indicator; an empty
+	/// health or battery fails the level once.
+	/// </summary>
+	public virtual void Update() {
+		this.roverSpeed = this.rigidbody.velocity.magnitude;
+		this.torquePrevious = this.torque;
+		this.torque = this.controlScript.torque;
+		this.BatteryDrain();
+		this.startTime = Time.time;
+		this.Check_Rover_Topple();
+		((UISlider)this.HUD_HealthBar.GetComponent(typeof(UISlider))).value = this.cc / 10f;
+		((UISlider)this.HUD_BatteryBar.GetComponent(typeof(UISlider))).value = this.batteryLife / 10f;
+		if (this.cc <= this.damageStatesHealth) {
+			if (!this.damageParticles2.activeSelf) {
+				this.ChangeMaterial(this.damageStatesMaterial2);
+				this.damageParticles1.SetActive(false);
+				this.damageParticles2.SetActive(true);
+			}
+		}
+		else if (this.cc < GlobalFunctions.GameControl.roverHealth && !this.damageParticles1.activeSelf) {
+			this.ChangeMaterial(this.damageStatesMaterial1);
+			this.damageParticles1.SetActive(true);
+		}
+		if (GlobalFunctions.GameControl.nextParking) {
+			this.parkingIndicator.transform.LookAt(GlobalFunctions.GameControl.nextParking);
+		}
+		if (!this.endGame && (this.cc == 0 || this.batteryLife == 0)) {
+			this.endGame = true;
+			this.LevelFailed();
+		}
 	}
 
 	/// <summary>
@@ -159,6 +199,9 @@ public class roverHealth : MonoBehaviour {
 			// 1 point.
 			this.cc = (int)(this.cc - this.particleDamage);
 			this.roverDamage = (int)(this.roverDamage + this.particleDamage);
+			if (this.cc < 0) {
+				this.cc = 0;
+			}
 		}
 	}
 
@@ -174,6 +217,9 @@ public class roverHealth : MonoBehaviour {
 			this.radiationInTime = Time.time;
 			this.cc -= this.radiationDamage;
 			this.roverDamage += this.radiationDamage;
+			if (this.cc < 0) {
+				this.cc = 0;
+			}
 		}
 	}
 
@@ -304,7 +350,7 @@ public class roverHealth : MonoBehaviour {
 		rating = default(int);
 		xppoints = this.XperiencePointsOnLevelSuccess();
 		rating = this.StarRating();
-		int prevScore = GlobalFunctions.GameControl.levelData[this.currIndex].levelScore;
+		int prevScore = GlobalFunctions.GameControl.levelData[this.currIndex].playerScore;
 		GlobalFunctions.GameControl.playedBefore = true;
 		GlobalFunctions.GameControl.isComplete = true;
 		GlobalFunctions.GameControl.LastLevelTime = this.PlayerTime();
