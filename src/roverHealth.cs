@@ -361,9 +361,13 @@ public class roverHealth : MonoBehaviour {
 		if (this.currIndex > 30) {
 			GlobalFunctions.GameControl.lockedNext = false;
 		}
-		// currentScore is set only when this run beats the stored best.
+		// currentScore is this run's score only when it beats the stored best; otherwise the stored
+		// best, so that a score left from an earlier run is never saved for this level.
 		if (curScore > prevScore) {
 			GlobalFunctions.GameControl.currentScore = (int)curScore;
+		}
+		else {
+			GlobalFunctions.GameControl.currentScore = prevScore;
 		}
 		GlobalFunctions.GameControl.points = this.currentXP + xppoints;
 		GlobalFunctions.GameControl.LimitXPPointsToMaxValue();
