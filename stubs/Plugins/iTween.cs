@@ -8,7 +8,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
 	// MoveTo always moves at a constant speed (linear), the only ease the game uses.
-	public enum EaseType { linear, easeInQuad, easeOutQuad }
+	public enum EaseType { linear }
 
 	static GameObject cameraFade;
 

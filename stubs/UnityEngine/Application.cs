@@ -39,7 +39,6 @@ namespace UnityEngine
 		// Applied at the end of the frame; an unknown scene logs an error and loads nothing.
 		public static void LoadLevel(int index) { EngineHost.QueueLoad(index, null, false); }
 		public static void LoadLevel(string name) { EngineHost.QueueLoad(-1, name, false); }
-		public static void LoadLevelAdditive(int index) { EngineHost.QueueLoad(index, null, true); }
 		public static void LoadLevelAdditive(string name) { EngineHost.QueueLoad(-1, name, true); }
 
 		public static void OpenURL(string url) { EngineHost.Record("open url " + url); }
@@ -113,8 +112,6 @@ namespace UnityEngine
 
 		public static void Log(object message) { Write("", message); }
 		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { EngineHost.Errors.Add("" + message); Write("Error: ", message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 
@@ -148,8 +145,7 @@ namespace UnityEngine
 				if (p.Length != 3)
 					continue;
 				string v = Uri.UnescapeDataString(p[2]);
-				values[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
-					: p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+				values[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
 			}
 		}
 
@@ -159,11 +155,11 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void Save()
+		static void Save()
 		{
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> e in Values) {
-				string kind = e.Value is int ? "i" : e.Value is float ? "f" : "s";
+				string kind = e.Value is int ? "i" : "s";
 				string v = Convert.ToString(e.Value, CultureInfo.InvariantCulture);
 				lines.Add(kind + "\t" + Uri.EscapeDataString(e.Key) + "\t" + Uri.EscapeDataString(v));
 			}
@@ -177,14 +173,9 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	public class TextAsset : Object
@@ -196,8 +187,6 @@ namespace UnityEngine
 	// Text assets from Resources/<name>.txt next to the game's assemblies.
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
@@ -214,8 +203,6 @@ namespace UnityEngine
 	{
 		public string url { get; private set; }
 		public byte[] postData { get; private set; }
-
-		public WWW(string url) : this(url, null) { }
 
 		public WWW(string url, byte[] postData)
 		{

@@ -144,10 +144,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { Scripts.Send(this, methodName, null, false, true); }
 		public void SendMessage(string methodName, object value) { Scripts.Send(this, methodName, value, true, true); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			Scripts.Send(this, methodName, value, true, options == SendMessageOptions.RequireReceiver);
-		}
 		public void SendMessageUpwards(string methodName) { Upwards(methodName, null, false); }
 		public void SendMessageUpwards(string methodName, object value) { Upwards(methodName, value, true); }
 

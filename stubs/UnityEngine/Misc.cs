@@ -17,7 +17,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
@@ -56,12 +55,10 @@ namespace UnityEngine
 		public float volume = 1;
 		public float pitch = 1;
 		public bool mute;
-		public bool loop;
 		public bool ignoreListenerVolume;
 		public bool isPlaying { get; private set; }
-		// The one-shots played so far and the last of them (not Unity API: for the host and tests).
+		// The one-shots played so far (not Unity API: for the host).
 		public int oneShots;
-		public AudioClip lastOneShot;
 
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
@@ -70,7 +67,6 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			oneShots++;
-			lastOneShot = clip;
 		}
 	}
 
@@ -81,18 +77,8 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000;
-		bool custom;
-		Matrix4x4 projection;
-
-		// A plain perspective from the fields and the screen until one is set.
-		public Matrix4x4 projectionMatrix
-		{
-			get { return custom ? projection : Matrix4x4.Perspective(fieldOfView, (float)Screen.width / Screen.height, nearClipPlane, farClipPlane); }
-			set { projection = value; custom = true; }
-		}
+		// A plain perspective (60 degrees, the screen's aspect) until one is set.
+		public Matrix4x4 projectionMatrix = Matrix4x4.Perspective(60, (float)Screen.width / Screen.height, 0.3f, 1000);
 
 		// Camera space looks down -z, as in Unity.
 		public Matrix4x4 worldToCameraMatrix
@@ -103,19 +89,15 @@ namespace UnityEngine
 
 	public class GUISkin : Object { }
 
-	public class GUIElement : Behaviour { }
-
-	public class GUIText : GUIElement
+	public class GUIText : Behaviour
 	{
 		public string text = "";
 		public Vector2 pixelOffset;
 	}
 
-	public class GUITexture : GUIElement
+	public class GUITexture : Behaviour
 	{
 		public Texture texture;
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-		public Rect pixelInset;
 	}
 
 	// Draws nothing; Calls counts the calls made (not Unity API: for the host).
@@ -138,7 +120,6 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
 		public T Get<T>(string fieldName) { return (T)System.Convert.ChangeType(fields[fieldName], typeof(T)); }
-		public void Set<T>(string fieldName, T value) { fields[fieldName] = value; }
 
 		public T Call<T>(string methodName, params object[] args)
 		{

@@ -25,8 +25,7 @@ namespace UnityEngine
 		}
 
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-		public Coroutine StartCoroutine(string methodName) { return Scripts.StartNamed(this, methodName, null, false); }
-		public Coroutine StartCoroutine(string methodName, object value) { return Scripts.StartNamed(this, methodName, value, true); }
+		public Coroutine StartCoroutine(string methodName) { return Scripts.StartNamed(this, methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -131,10 +130,10 @@ namespace UnityEngine
 			return any;
 		}
 
-		internal static Coroutine StartNamed(MonoBehaviour b, string name, object value, bool hasValue)
+		internal static Coroutine StartNamed(MonoBehaviour b, string name)
 		{
 			object[] args;
-			MethodInfo m = Pick(b, name, value, hasValue, out args);
+			MethodInfo m = Pick(b, name, null, false, out args);
 			IEnumerator routine = m == null ? null : Invoke(m, b, args) as IEnumerator;
 			if (routine == null) {
 				Debug.LogError("Coroutine '" + name + "' couldn't be started!");

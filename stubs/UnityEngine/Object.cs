@@ -89,7 +89,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 		public void SendMessageUpwards(string methodName) { go.SendMessageUpwards(methodName); }
 		public void SendMessageUpwards(string methodName, object value) { go.SendMessageUpwards(methodName, value); }
 	}
@@ -99,13 +98,8 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method)]
 	public sealed class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 
 	// AddComponent adds the required components first.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

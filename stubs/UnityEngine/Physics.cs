@@ -16,18 +16,14 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 centerOfMass;
-		public float mass = 1;
-		public bool isKinematic;
-		public bool useGravity = true;
 		internal bool sleeping;
 		internal Vector3 force;
 
 		// Stops motion until WakeUp; the velocity is kept.
 		public void Sleep() { sleeping = true; }
 		public void WakeUp() { sleeping = false; }
-		public bool IsSleeping() { return sleeping; }
 
-		// Applied in the next fixed step as force / mass * dt.
+		// Applied in the next fixed step as force * dt (a mass of 1).
 		public void AddForce(Vector3 f)
 		{
 			force += f;
@@ -91,9 +87,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 
 	public class ParticleSystem : Component
@@ -103,24 +96,16 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		internal readonly Dictionary<GameObject, int> hits = new Dictionary<GameObject, int>();
 
-		public struct CollisionEvent
-		{
-			public Vector3 intersection;
-			public Collider collider;
-		}
+		public struct CollisionEvent { }
 
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 
 		// How many hits this system had with that object in the last fixed step.
 		public int GetCollisionEvents(GameObject go, CollisionEvent[] collisionEvents)
 		{
 			int n;
 			hits.TryGetValue(go, out n);
-			n = Mathf.Min(n, collisionEvents.Length);
-			for (int i = 0; i < n; i++)
-				collisionEvents[i] = new CollisionEvent { intersection = go.transform.position, collider = go.collider };
-			return n;
+			return Mathf.Min(n, collisionEvents.Length);
 		}
 	}
 
@@ -146,7 +131,7 @@ namespace UnityEngine
 				ignored.Remove(key);
 		}
 
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+		static bool Ignored(int layer1, int layer2)
 		{
 			return ignored.Contains(Mathf.Min(layer1, layer2) * 32 + Mathf.Max(layer1, layer2));
 		}
@@ -164,7 +149,7 @@ namespace UnityEngine
 		{
 			Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
 			return a.gameObject != b.gameObject && (ra != null || rb != null) && ra != rb
-				&& !GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer);
+				&& !Ignored(a.gameObject.layer, b.gameObject.layer);
 		}
 
 		// To the collider's object and, when it is another, to its rigidbody's object.
@@ -185,8 +170,8 @@ namespace UnityEngine
 				if (!Live(c))
 					continue;
 				Rigidbody body = c as Rigidbody;
-				if (body != null && !body.isKinematic) {
-					body.velocity += body.force / body.mass * dt;
+				if (body != null) {
+					body.velocity += body.force * dt;
 					body.force = Vector3.zero;
 					if (!body.sleeping)
 						body.transform.position += body.velocity * dt;
@@ -214,9 +199,8 @@ namespace UnityEngine
 						Tell(b, "OnTriggerStay", a);
 					}
 					else if (first) {
-						Vector3 v = (a.attachedRigidbody ? a.attachedRigidbody.velocity : Vector3.zero) - (b.attachedRigidbody ? b.attachedRigidbody.velocity : Vector3.zero);
-						Tell(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = v });
-						Tell(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = -v });
+						Tell(a, "OnCollisionEnter", new Collision { collider = b });
+						Tell(b, "OnCollisionEnter", new Collision { collider = a });
 					}
 				}
 			foreach (KeyValuePair<(BoxCollider, BoxCollider), bool> pair in touching) {
@@ -244,7 +228,7 @@ namespace UnityEngine
 					for (int j = 0; j < boxes.Count; j++) {
 						BoxCollider other = boxes[j];
 						if (other.gameObject == ps.gameObject || other.isTrigger || !bounds[i].Intersects(bounds[j])
-							|| GetIgnoreLayerCollision(ps.gameObject.layer, other.gameObject.layer))
+							|| Ignored(ps.gameObject.layer, other.gameObject.layer))
 							continue;
 						hit.Add(other);
 						Rigidbody r = other.attachedRigidbody;

@@ -1,27 +1,23 @@
 // Stand-in for the Unity engine's Transform: parent and children, local and world position and
-// rotation (children move and turn with their parent; scale is kept but not applied).
-using System.Collections;
+// rotation (children move and turn with their parent; no scale).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
-		public Vector3 localScale = Vector3.one;
 
 		// Like Unity, setting parent keeps the world position and rotation.
-		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
+		public Transform parent { get { return parentTransform; } set { SetParent(value); } }
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
-
-		public void SetParent(Transform newParent, bool worldPositionStays)
+		void SetParent(Transform newParent)
 		{
 			Vector3 p = position;
 			Quaternion r = rotation;
@@ -31,10 +27,8 @@ namespace UnityEngine
 			parentTransform = newParent;
 			if (newParent != null)
 				newParent.children.Add(this);
-			if (worldPositionStays) {
-				position = p;
-				rotation = r;
-			}
+			position = p;
+			rotation = r;
 			EngineHost.ActivityChanged(gameObject, was);
 		}
 
@@ -46,10 +40,8 @@ namespace UnityEngine
 			return false;
 		}
 
-		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// A child name or a path "A/B"; inactive children are found too.
 		public Transform Find(string path)
@@ -81,14 +73,11 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * p; }
 		public Vector3 InverseTransformPoint(Vector3 p) { return Quaternion.Inverse(rotation) * (p - position); }
 
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
 
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
@@ -105,13 +94,11 @@ namespace UnityEngine
 			return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
 		}
 
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		public void LookAt(Transform target)
 		{
-			Vector3 d = worldPosition - position;
+			Vector3 d = target.position - position;
 			if (d != Vector3.zero)
-				rotation = Quaternion.LookRotation(d, worldUp);
+				rotation = Quaternion.LookRotation(d, Vector3.up);
 		}
 	}
 }
