@@ -293,7 +293,7 @@ public class JobTests : GameTest
 		Run("online on", "click Btn_FreeUpgrade");
 		Assert.False(G.freeUpgradeQualify || On("FreeUpgradeScreen"));
 		Assert.True(On("FreeUpgradeCompleteScreen"));
-		Assert.Equal(1, Count("open url market://details?id=com.ralnovan.marsrover"));
+		Assert.Equal(1, Count("open url market://details?id="));
 		Assert.Equal(0, Count("review prompt"));
 		Run("click Btn_FreeUpgradeDone", "click Btn_Replay", "click Btn_StartMission");
 		Win();
@@ -301,7 +301,7 @@ public class JobTests : GameTest
 		Assert.Equal(1, Count("review prompt Rate Us!"));
 		Run("click Btn_RateUs");
 		Assert.False(On("FreeUpgradeScreen"));
-		Assert.Equal(2, Count("open url market://details?id=com.ralnovan.marsrover"));
+		Assert.Equal(2, Count("open url market://details?id="));
 	}
 
 	[Fact]

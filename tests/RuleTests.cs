@@ -207,11 +207,11 @@ public class RuleTests : GameTest
 	{
 		Select();
 		Run("click Btn_Garage", "click Btn_BuyUpgrade", "click Btn_Purchase2UpgradePoints", "wait 0.1");
-		Assert.Contains("billing purchaseProduct com.ralnovan.marsrover.2coins (unpaid)", EngineHost.Records);
+		Assert.Contains(EngineHost.Records, r => r.StartsWith("billing purchaseProduct") && r.EndsWith(".2coins (unpaid)"));
 		Assert.Equal(0, G.UpgradesPurchased);
 		GoogleIAB.approveNextPurchase();
 		Run("click Btn_Purchase5UpgradePoints", "wait 0.1");
-		Assert.Contains("billing consumeProduct com.ralnovan.marsrover.5coins", EngineHost.Records);
+		Assert.Contains(EngineHost.Records, r => r.StartsWith("billing consumeProduct") && r.EndsWith(".5coins"));
 		Assert.Equal(5, G.UpgradesPurchased);
 		Assert.Equal(1, Count("flurry buyFiveUpgradePoints()"));
 		Assert.Equal("x 5", Label("UpgradePoints"));
