@@ -50,8 +50,7 @@ public class UIManager : MonoBehaviour
 			else if (!isAccelerometer && InArea(steeringArea, touch.position, control))
 			{
 				isSteering = true;
-				float left = control == 2 ? Screen.width - steeringArea.max.x : steeringArea.min.x;
-				steerInput = (touch.position.x - left) / (steeringArea.max.x - steeringArea.min.x) * 2 - 1;
+				steerInput = (touch.position.x - Left(steeringArea, control)) / (steeringArea.max.x - steeringArea.min.x) * 2 - 1;
 			}
 		}
 
@@ -63,16 +62,16 @@ public class UIManager : MonoBehaviour
 		}
 	}
 
+	// The area's left edge on the screen: the left-hand layout mirrors it across the screen's width.
+	public virtual float Left (Boundary area, int control)
+	{
+		return control == 2 ? Screen.width - area.max.x : area.min.x;
+	}
+
 	public virtual bool InArea (Boundary area, Vector2 point, int control)
 	{
-		float minX = area.min.x;
-		float maxX = area.max.x;
-		if (control == 2)
-		{
-			minX = Screen.width - area.max.x;
-			maxX = Screen.width - area.min.x;
-		}
-		return point.x >= minX && point.x <= maxX && point.y >= area.min.y && point.y <= area.max.y;
+		float left = Left(area, control);
+		return point.x >= left && point.x <= left + area.max.x - area.min.x && point.y >= area.min.y && point.y <= area.max.y;
 	}
 
 	/// <summary>
