@@ -30,8 +30,14 @@ public static class Player
 		EngineHost.Step();
 	}
 
+	// Optional arguments: the device's screen, WIDTH HEIGHT DPI.
 	public static void Main(string[] args)
 	{
+		if (args.Length == 3) {
+			Screen.width = int.Parse(args[0]);
+			Screen.height = int.Parse(args[1]);
+			Screen.dpi = Number(args[2]);
+		}
 		Start();
 		string line;
 		while ((line = Console.ReadLine()) != null && line.Trim() != "quit") {
@@ -89,7 +95,7 @@ public static class Player
 			EngineHost.Touches = new Vector2[0];
 			break;
 		case "tilt":
-			EngineHost.Acceleration = new Vector3(Number(w[1]), 0, -1);
+			EngineHost.Acceleration = new Vector3(Number(w[1]), w.Length > 2 ? Number(w[2]) : 0, -1);
 			break;
 		case "axis":
 			EngineHost.SetAxis(w[1], Number(w[2]));

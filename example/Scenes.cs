@@ -49,8 +49,8 @@ public static class Scenes
 			g.idealTimes[i] = 30 + i;
 		g.xpLevel = new[] { 500, 1200, 2000, 3000, 4200, 5600, 7200, 9000, 11000, 13500 };
 		g.tiltLowPassFilterFactor = EngineHost.FrameTime / g.tiltSensitivity;
-		g.ui_bg_music = Clip();
-		g.ingame_bg_music = Clip();
+		g.ui_bg_music = new AudioClip("ui_bg_music");
+		g.ingame_bg_music = new AudioClip("ingame_bg_music");
 		global.AddComponent<AudioSource>();
 		global.AddComponent<PurchaseScript>();
 
@@ -194,6 +194,9 @@ public static class Scenes
 		}
 
 		GameObject hud = Obj(null, "HUD");
+		GameObject hudCamera = Obj(hud, "HUDCamera");
+		hudCamera.AddComponent<Camera>();
+		hudCamera.AddComponent<AudioListener>();
 		Slider(hud, "HUD_HealthBar");
 		Slider(hud, "HUD_BatteryBar");
 		Obj(hud, "ParkingIndicator");

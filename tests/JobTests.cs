@@ -132,6 +132,11 @@ public class JobTests : GameTest
 		Assert.True(C<ParticleEmitter>("TireDust_L").emit);
 		Run("touch 950 120", "wait 0.1");
 		Assert.Equal(-1f, rover.torque);
+		Run("move ROVER 0 0 0 0 -5", "wait 0.1");
+		Assert.Equal(-45f, lf.motorTorque);
+		Run("touch 1180 120", "move ROVER 0 0 0 0 5", "wait 0.1");
+		Assert.Equal(50f, lf.motorTorque);
+		Assert.True(O("ROVER").audio.pitch > 1.5f);
 		Run("untouch", "wait 0.1");
 		Assert.False(C<ParticleEmitter>("TireDust_L").emit);
 		G.controllerSelection = 2;
@@ -316,12 +321,12 @@ public class JobTests : GameTest
 		Assert.Equal(-500f, O("Twister").transform.position.y);
 		Assert.True(C<AudioSource>("DustStorm").oneShots > 2);
 		Assert.True(C<MeshRenderer>("Clouds").material.GetTextureOffset("_MainTex").x > 0.4f);
-		Run("move ROVER 5 0 5 90 0", "tilt 0.5", "wait 1");
+		Run("move ROVER 5 0 5 90 0", "tilt 0.5 0.5", "wait 1");
 		Assert.Equal(new Vector3(5, 0, 5), O("MainCamera").transform.position);
 		Assert.Equal(1f, Vector3.Dot(O("Look_at").transform.forward, (new Vector3(5, 0, 5) - O("Look_at").transform.position).normalized), 0.001f);
 		Assert.NotEqual(0f, C<Camera>("MainCamera").projectionMatrix[2, 1]);
-		Assert.True(C<Rigidbody>("RollABall").velocity.z > 0.5f);
-		Assert.True(C<AudioListener>("MainCamera").enabled);
+		Assert.True(C<Rigidbody>("RollABall").velocity.z > 0.5f && C<Rigidbody>("RollABall").velocity.x < -0.5f);
+		Assert.True(C<AudioListener>("HUDCamera").enabled && !C<AudioListener>("MainCamera").enabled);
 	}
 
 	// PNS handles a notification once per subscription; the second copy throws on the cleared payload (see report).

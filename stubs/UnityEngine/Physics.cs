@@ -74,13 +74,25 @@ namespace UnityEngine
 		}
 	}
 
-	// Plain state: never overlaps anything and never turns.
+	// Never overlaps anything; its torques do not move the body. It turns at the speed of its body
+	// along its heading: revolutions a minute of a wheel of this radius, negative backwards.
 	public class WheelCollider : Collider
 	{
 		public float motorTorque;
 		public float brakeTorque;
 		public float steerAngle;
-		public float rpm { get { return 0; } }
+		public float radius = 0.5f;
+
+		public float rpm
+		{
+			get
+			{
+				Rigidbody body = attachedRigidbody;
+				if (body == null || body.sleeping)
+					return 0;
+				return Vector3.Dot(body.velocity, transform.forward) / (2 * Mathf.PI * radius) * 60;
+			}
+		}
 	}
 
 	public class Collision
