@@ -6,12 +6,18 @@ using UnityEngine;
 public class AudioListeners : MonoBehaviour {
 
 	/// <summary>
-	/// When more than one AudioListener exists in the scene, this object's own listener is disabled
-	/// so only one stays active.
+	/// When more than one enabled AudioListener exists in the scene, this object's own listener is
+	/// disabled so only one stays active.
 	/// </summary>
 	public virtual void Start() {
 		AudioListener[] audioListenersCollection = (AudioListener[])UnityEngine.Object.FindObjectsOfType(typeof(AudioListener));
-		if (audioListenersCollection.Length > 1) {
+		int enabledCount = 0;
+		for (int index = 0; index < audioListenersCollection.Length; index++) {
+			if (audioListenersCollection[index].enabled) {
+				enabledCount++;
+			}
+		}
+		if (enabledCount > 1) {
 			((AudioListener)this.GetComponent(typeof(AudioListener))).enabled = false;
 		}
 	}

@@ -369,10 +369,15 @@ public class GlobalFunctions : MonoBehaviour {
 			PlayerInfo data = new PlayerInfo ();
 			
 			// The binder limits which types the file may produce. Anything else throws
-			// SerializationException.
-			data = (PlayerInfo)bf.Deserialize (file);
-			
-			file.Close ();
+			// SerializationException, after the file is closed.
+			try
+			{
+				data = (PlayerInfo)bf.Deserialize (file);
+			}
+			finally
+			{
+				file.Close ();
+			}
 			
 			playedBefore = data.isPlayedBefore;
 			points = data.xpPoints;
@@ -450,8 +455,14 @@ public class GlobalFunctions : MonoBehaviour {
 			FileStream file = File.Open(Application.persistentDataPath + "/levelData.dat", FileMode.Open);
 			
 			// The result is null if the file does not hold a List<LevelInfo>.
-			levelData = bf.Deserialize(file) as List<LevelInfo>;
-			file.Close();
+			try
+			{
+				levelData = bf.Deserialize(file) as List<LevelInfo>;
+			}
+			finally
+			{
+				file.Close();
+			}
 		}
 		else
 		{

@@ -260,7 +260,7 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
         if (this.transform.GetChild(6).gameObject.activeInHierarchy)
         {
             yield return new UnityEngine.WaitForSeconds(2);
-            this.transform.GetChild(this.currentIndex).gameObject.SetActive(false);
+            this.transform.GetChild(6).gameObject.SetActive(false);
         }
         
       

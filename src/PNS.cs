@@ -56,8 +56,9 @@ public class PNS : UnityEngine.MonoBehaviour
     {
         if (!focus)
         {
-            // Handlers are added again each time focus is lost without removing the old ones, so
-            // one notification can invoke onNotificationReceived several times.
+            // Handlers are removed before they are added again, so each stays attached once.
+            GoogleCloudMessagingManager.notificationReceivedEvent -= new Action<Dictionary<string, object>>(this.onNotificationReceived);
+            GoogleCloudMessagingManager.registrationSucceededEvent -= new Action<string>(this.onRegistrationReceived);
             GoogleCloudMessagingManager.notificationReceivedEvent += new Action<Dictionary<string, object>>(this.onNotificationReceived);
             GoogleCloudMessagingManager.registrationSucceededEvent += new Action<string>(this.onRegistrationReceived);
             GoogleCloudMessaging.checkForNotifications();
@@ -112,14 +113,13 @@ public class PNS : UnityEngine.MonoBehaviour
     public virtual void showBadge(int badge)
     {
         UnityEngine.Debug.Log("SHOW BADGE!!!");
-        // An int is never null, so the first test always passes; any badge value shows unless the
-        // badge was already clicked.
-        if ((!RuntimeServices.EqualityOperator(badge, null) || badge > 0) && !PNS.isBadgeClcked)
+        // A badge above zero shows unless the badge was already clicked; otherwise it is hidden.
+        if (badge > 0 && !PNS.isBadgeClcked)
         {
             this.badgeObject.SetActive(true);
             this.badgeID.text = badge.ToString();
         }
-        else if (PNS.isBadgeClcked)
+        else
         {
             this.badgeObject.SetActive(false);
         }

@@ -50,7 +50,7 @@ public class Pager : MonoBehaviour {
 	public virtual void  ScrollLeftTap (){
 		
 		var sliderValue = (slider.GetComponent(typeof(UISlider))as UISlider).value;
-		var target = Mathf.Lerp(sliderValue,sliderSteps,-1);
+		var target = Mathf.Lerp(-1,sliderSteps-2,sliderValue);
 		var temp = GameObject.Find("LevelGrid");
 		
 		(temp.GetComponent(typeof(UICenterOnChild))as UICenterOnChild).CenterOn(temp.transform.GetChild((int)target).transform);

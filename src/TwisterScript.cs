@@ -20,9 +20,6 @@ public class TwisterScript : MonoBehaviour {
 	yield return new WaitForSeconds(twisterStartTime);
 		
 		SpawnTwister(true);
-		// Cleared after the first spawn, so complete keeps the interval fixed unless this is set
-		// true again.
-		IsRandomInterval = false;
 	}
 	
 	// Update is called once per frame
@@ -58,7 +55,10 @@ public class TwisterScript : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator complete () {
 	if (IsRandomInterval)
-		{twisterSpawnInterval = Random.Range(0, twisterSpawnInterval);}
+		{twisterSpawnInterval = Random.Range(0, twisterSpawnInterval);
+		// Cleared after the first random pick, so the interval stays fixed unless this is set
+		// true again.
+		IsRandomInterval = false;}
 		// Drops the twister 500 units down to hide it until the next run.
 		transform.position = new Vector3(transform.position.x, int.Parse("-500"), transform.position.z);
 		yield return new WaitForSeconds(twisterSpawnInterval);

@@ -66,6 +66,9 @@ public class UIHomeAndBack : MonoBehaviour
 			
 		case ui_events_onbackbuttonpressed.onLevelEnd:
 			nextClick = Time.unscaledTime + clickInterval;
+			// A settings or garage screen over the end screen takes the back press itself.
+			if(GameObject.Find("Settings") || GameObject.Find("Rover_Lab"))
+				return;
 			Application.LoadLevel("02_Level_Selection");
 			break;
 			

@@ -266,7 +266,7 @@ public class roverHealth : MonoBehaviour {
 		// bit is set, for example mask 256 gives layer 8.
 		float layerValue = (float)Mathf.Log(this.collisionLayer.value) / Mathf.Log(2);
 		int roverLayer = this.gameObject.layer;
-		Physics.IgnoreLayerCollision(roverLayer, (int)layerValue, true);
+		Physics.IgnoreLayerCollision(roverLayer, (int)Mathf.Round(layerValue), true);
 	}
 
 	public virtual void LevelFailed() {

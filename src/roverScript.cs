@@ -94,7 +94,7 @@ public class roverScript : MonoBehaviour {
 			this.Wheel_RM.steerAngle = this.turnRatio * this.Wheel_LM.steerAngle;
 			this.Wheel_RR.steerAngle = this.turnRatio * this.Wheel_LR.steerAngle;
 		}
-		else if (this.steeringAngle < 0) {
+		else {
 			this.Wheel_RF.steerAngle = -1 * this.steeringAngle;
 			this.Wheel_RM.steerAngle = 0.2f * this.steeringAngle;
 			this.Wheel_RR.steerAngle = this.steeringAngle;
@@ -171,17 +171,17 @@ public class roverScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Brake strength scales with the current throttle magnitude, 50 per unit; releasing sets every
-	/// wheel to 0.
+	/// Braking holds every wheel with 50, a full throttle's worth, whether or not the pedal is held;
+	/// releasing sets every wheel to 0.
 	/// </summary>
 	public virtual void BrakeRover(bool activate) {
 		if (activate) {
-			this.Wheel_LF.brakeTorque = (float)(Mathf.Abs(this.torque) * 50);
-			this.Wheel_RF.brakeTorque = (float)(Mathf.Abs(this.torque) * 50);
-			this.Wheel_LM.brakeTorque = (float)(Mathf.Abs(this.torque) * 50);
-			this.Wheel_RM.brakeTorque = (float)(Mathf.Abs(this.torque) * 50);
-			this.Wheel_LR.brakeTorque = (float)(Mathf.Abs(this.torque) * 50);
-			this.Wheel_RR.brakeTorque = (float)(Mathf.Abs(this.torque) * 50);
+			this.Wheel_LF.brakeTorque = (float)50;
+			this.Wheel_RF.brakeTorque = (float)50;
+			this.Wheel_LM.brakeTorque = (float)50;
+			this.Wheel_RM.brakeTorque = (float)50;
+			this.Wheel_LR.brakeTorque = (float)50;
+			this.Wheel_RR.brakeTorque = (float)50;
 		}
 		else {
 			this.Wheel_LF.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);

@@ -132,6 +132,7 @@ public class JobTests : GameTest
 		Assert.True(C<ParticleEmitter>("TireDust_L").emit);
 		Run("touch 950 120", "wait 0.1");
 		Assert.Equal(-1f, rover.torque);
+		Assert.Equal(0f, rf.steerAngle);
 		Run("move ROVER 0 0 0 0 -5", "wait 0.1");
 		Assert.Equal(-45f, lf.motorTorque);
 		Run("touch 1180 120", "move ROVER 0 0 0 0 5", "wait 0.1");
@@ -209,21 +210,21 @@ public class JobTests : GameTest
 		Assert.Equal("38_GameIntro", Scene);
 	}
 
-	// Parked over 4 s after step 6 shows: sooner, its pending ParkingMessage coroutines hide step 7 (see report).
 	[Fact]
 	public void J10_TutorialFollowsTheInputToTheWin()
 	{
 		G.controllerSelection = 1;
 		Level(1);
 		Assert.True(On("Tutorial0Screen") && !On("Parkings"));
-		Run("touch 1180 120", "wait 1.6");
+		Run("touch 1180 120", "wait 0.4", "untouch", "wait 1.2");
 		Assert.True(On("Tutorial1Screen"));
+		Assert.Equal(50f, C<WheelCollider>("Wheel_LF_Collider").brakeTorque);
 		Run("touch 950 120", "wait 1.6", "untouch", "wait 2");
 		Assert.True(On("Tutorial3Screen"));
 		Assert.StartsWith("PRESS THE FRONT PEDAL AND TURN", Label("Tutorial3Screen"));
 		Run("touch 1180 120 400 100", "wait 1.6", "untouch", "wait 2");
 		Assert.True(On("Tutorial6Screen") && On("Parkings"));
-		Run("wait 4", "move ROVER 0 0 15 0 0", "wait 9");
+		Run("wait 1", "move ROVER 0 0 15 0 0", "wait 10");
 		Assert.True(On("LevelSuccessScreen") && G.levelData[0].completed);
 		string[] steps = { "flurry firstForwardStep()", "flurry firstBackwardStep()", "flurry firstTurningMove()", "flurry firstParking()", "flurry onwinLevel(1, 3, 450)" };
 		Assert.Equal(steps, EngineHost.Records.Where(steps.Contains));
@@ -329,7 +330,6 @@ public class JobTests : GameTest
 		Assert.True(C<AudioListener>("HUDCamera").enabled && !C<AudioListener>("MainCamera").enabled);
 	}
 
-	// PNS handles a notification once per subscription; the second copy throws on the cleared payload (see report).
 	[Fact]
 	public void J15_PushRegistersOpensTheUrlOnceAndShowsTheBadge()
 	{

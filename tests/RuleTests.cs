@@ -55,13 +55,14 @@ public class RuleTests : GameTest
 		Assert.Equal(3100, G.levelData[1].levelScore);
 	}
 
-	// A higher currentScore left from another run is not saved for this level.
+	// A run under the ideal score is stored as it is; a higher currentScore left from another run is not saved.
 	[Fact]
 	public void AWinStoresTheRunsScoreAndKeepsABetterEarlierOne()
 	{
+		G.levelData[1].levelScore = 300;
 		Level(2);
-		Run("move ROVER 0 0 15 0 0", "wait 2.1");
-		Assert.Equal(3100, G.levelData[1].playerScore);
+		Run("wait 1.7", "move ROVER 0 0 15 0 0", "wait 2.1");
+		Assert.InRange(G.levelData[1].playerScore, 180, 269);
 		G.levelData[1].playerScore = 3200;
 		Run("click Btn_Replay", "click Btn_StartMission", "click Dummy_Pedal");
 		G.currentScore = 9999;
@@ -241,8 +242,8 @@ public class RuleTests : GameTest
 		Assert.True(On("SettingsMenu") && O("Rover_Lab") == null);
 		Run("click Btn_GarageFromSettings", "click Btn_BackfromGarage");
 		Assert.True(O("Rover_Lab") == null && O("Settings") == null && On("LevelSuccessScreen") && MoPubEvents.bannerVisible);
-		Run("click Btn_SettingsfromEndScreen", "click Btn_BackfromSettings");
-		Assert.True(O("Settings") == null && !G.additiveLoad);
+		Run("click Btn_SettingsfromEndScreen", "click Btn_BackfromSettings", "click Btn_SettingsfromEndScreen", "key Escape", "wait 0.1");
+		Assert.True(O("Settings") == null && !G.additiveLoad && On("LevelSuccessScreen"));
 		Assert.Equal("Level02", Scene);
 	}
 }

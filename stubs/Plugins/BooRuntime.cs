@@ -7,11 +7,6 @@ namespace Boo.Lang.Runtime
 		{
 			return lhs + rhs;
 		}
-
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			return object.Equals(lhs, rhs);
-		}
 	}
 }
 
