@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Enables child 0 or child 1 of this object according to GlobalFunctions.enflag.

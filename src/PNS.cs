@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
@@ -106,7 +104,7 @@ public class PNS : UnityEngine.MonoBehaviour
     {
         // The query string is appended to the URL and also sent as the POST body. The response is
         // never awaited or read.
-        UnityEngine.WWW w = new UnityEngine.WWW(RuntimeServices.op_Addition("http://", RuntimeServices.op_Addition(this.host, this.regURL)), Encoding.UTF8.GetBytes(this.regURL));
+        UnityEngine.WWW w = new UnityEngine.WWW("http://" + this.host + this.regURL, Encoding.UTF8.GetBytes(this.regURL));
         yield return null;
     }
 

@@ -1,5 +1,4 @@
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public class ParkingScript : UnityEngine.MonoBehaviour
@@ -25,7 +24,7 @@ public class ParkingScript : UnityEngine.MonoBehaviour
     public virtual void Awake()
     {
         // The loop starts at 1 so spot 0 stays visible as the first target.
-        for (int i = 1; i < UnityScript.Lang.Extensions.get_length(this.parkingSpots); i++)
+        for (int i = 1; i < this.parkingSpots.Length; i++)
         {
             this.parkingSpots[i].SetActive(false);
         }
