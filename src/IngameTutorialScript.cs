@@ -73,13 +73,13 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        this.StartCoroutine_Auto(this.Forward());
-        this.StartCoroutine_Auto(this.Reverses());
-        this.StartCoroutine_Auto(this.Steer());
-        this.StartCoroutine_Auto(this.Tilt());
-        this.StartCoroutine_Auto(this.LastScreen());
+        this.StartCoroutine(this.Forward());
+        this.StartCoroutine(this.Reverses());
+        this.StartCoroutine(this.Steer());
+        this.StartCoroutine(this.Tilt());
+        this.StartCoroutine(this.LastScreen());
         // The index passed in is ignored; Tutorial() switches on the live currentIndex.
-        this.StartCoroutine_Auto(this.Tutorial(this.currentIndex));
+        this.StartCoroutine(this.Tutorial(this.currentIndex));
        
     }
 
@@ -356,7 +356,7 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
             case 6:
                 // This runs every frame while on step 6, starting a new fade-out coroutine each
                 // time.
-                this.StartCoroutine_Auto(this.ParkingMessage());
+                this.StartCoroutine(this.ParkingMessage());
                 // ParkingScript sets tutorialParked once every spot in level 1 is parked.
                 if (GlobalFunctions.GameControl.tutorialParked)
                 {
@@ -383,7 +383,7 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
                     this.currentIndex++;
                     this.transform.GetChild(this.currentIndex).gameObject.SetActive(true);
                     // Step 9 is the final screen; SuccessScreen() ends the level 2 seconds later.
-                    this.StartCoroutine_Auto(this.SuccessScreen());
+                    this.StartCoroutine(this.SuccessScreen());
                 }
                 break;
                 

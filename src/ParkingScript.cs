@@ -72,7 +72,7 @@ public class ParkingScript : UnityEngine.MonoBehaviour
         this.nextSpot += parked;
         if (this.nextSpot < this.parkingSpots.Length)
         {
-            this.StartCoroutine_Auto(this.controlScript.ParkingAchievedPopup());
+            this.StartCoroutine(this.controlScript.ParkingAchievedPopup());
         }
     }
 

@@ -20,7 +20,7 @@ public class ParticleSound : MonoBehaviour {
 		particleAudioSource = (AudioSource)GetComponent(typeof(AudioSource));
 		
 		yield return new WaitForSeconds(playDelay);
-		StartCoroutine_Auto (PlayParticleSound ());
+		StartCoroutine(PlayParticleSound ());
 	}
 	
 	public virtual IEnumerator PlayParticleSound () {

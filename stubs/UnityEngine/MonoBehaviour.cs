@@ -24,7 +24,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public Coroutine StartCoroutine(string methodName) { return Scripts.StartNamed(this, methodName); }
 	}
 
