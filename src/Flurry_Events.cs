@@ -115,8 +115,4 @@ public class Flurry_Events : MonoBehaviour {
 					break;
 				}
 	}
-	
-	
-	public virtual void  Main (){
-	}
 }

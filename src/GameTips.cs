@@ -259,8 +259,4 @@ public class GameTips : MonoBehaviour {
 				}
 				return i;
 	}
-	
-	public virtual void  Main (){
-		
-	}
 }

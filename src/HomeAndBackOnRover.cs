@@ -65,8 +65,4 @@ public class HomeAndBackOnRover : MonoBehaviour {
 			}
 		}
 	}
-	
-	
-	public virtual void  Main (){
-	}
 }

@@ -4,7 +4,4 @@ using UnityEngine;
 public class IFLeftControlActive : MonoBehaviour {
 	public int L_anchorValue;
 	public int R_anchorValue;
-
-	public virtual void  Main (){
-	}
 }

@@ -34,10 +34,6 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
 
     private UnityEngine.GameObject parkingGroup;
 
-    public IngameTutorialScript()
-    {
-    }
-
     [UnityEngine.HideInInspector]
     public virtual void Start()
     {
@@ -407,9 +403,5 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
     {
         if (this.transform.GetChild(7).gameObject.activeInHierarchy)
         this.excellent = true;
-    }
-
-    public virtual void Main()
-    {
     }
 }

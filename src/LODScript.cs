@@ -7,10 +7,6 @@ using System;
 public class LODScript : UnityEngine.MonoBehaviour
 {
     private GlobalFunctions otherScript;
-
-    public LODScript()
-    {
-    }
     
     public virtual void Start()
     {
@@ -37,9 +33,5 @@ public class LODScript : UnityEngine.MonoBehaviour
         {
             UnityEngine.Debug.LogError("No Child LODS found on this Objec", this.transform);
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

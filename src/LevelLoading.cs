@@ -8,7 +8,4 @@ public class LevelLoading : MonoBehaviour {
 	
 	public virtual void  Update (){
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -50,7 +50,4 @@ public class LevelSucess_Debug : MonoBehaviour {
 	public virtual void  CurrentLevelData (){
 		
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -5,10 +5,6 @@ public class Look_at : UnityEngine.MonoBehaviour
 {
     public UnityEngine.Transform target;
 
-    public Look_at()
-    {
-    }
-
     public virtual void Start()
     {
     }
@@ -17,9 +13,5 @@ public class Look_at : UnityEngine.MonoBehaviour
     {
         // Runs every frame so this object keeps facing target as it moves.
         this.transform.LookAt(this.target);
-    }
-
-    public virtual void Main()
-    {
     }
 }

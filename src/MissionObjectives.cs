@@ -22,7 +22,4 @@ public class MissionObjectives : MonoBehaviour {
 		var uiSprite = levelImage.GetComponent(typeof(UITexture)) as UITexture;			
 		uiSprite.mainTexture= levelClips[index];
 	}
-	
-	public virtual void  Main (){
-	}
 }

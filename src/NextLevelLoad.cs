@@ -23,7 +23,4 @@ public class NextLevelLoad : MonoBehaviour {
 			Application.LoadLevel("02_Level_Selection");
 		
 	}
-		
-	public virtual void  Main (){
-	}
 }

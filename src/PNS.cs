@@ -126,8 +126,4 @@ public class PNS : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
     }
-
-    public virtual void Main()
-    {
-    }
 }

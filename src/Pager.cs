@@ -66,7 +66,4 @@ public class Pager : MonoBehaviour {
 		(temp.GetComponent(typeof(UICenterOnChild))as UICenterOnChild).CenterOn(temp.transform.GetChild((int)target).transform);
 		
 	}
-	
-	public virtual void  Main (){
-	}
 }

@@ -13,7 +13,4 @@ public class PanelSlideFix : MonoBehaviour {
 		
 		Destroy (gameObject);
 	}
-	
-	public virtual void  Main (){
-	}
 }

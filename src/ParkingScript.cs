@@ -17,10 +17,6 @@ public class ParkingScript : UnityEngine.MonoBehaviour
 
     private roverHealth controlScript;
 
-    public ParkingScript()
-    {
-    }
-
     public virtual void Awake()
     {
         // The loop starts at 1 so spot 0 stays visible as the first target.
@@ -74,9 +70,5 @@ public class ParkingScript : UnityEngine.MonoBehaviour
         {
             this.StartCoroutine(this.controlScript.ParkingAchievedPopup());
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -152,6 +152,4 @@ public class ParkingTrigger : MonoBehaviour {
 				transform.parent.SendMessage("ParkedSpots",1);
 		}
 	}
-    
-    public virtual void Main () {}
 }

@@ -31,6 +31,4 @@ public class ParticleSound : MonoBehaviour {
 			yield return new WaitForSeconds(interval);
 		}
 	}
-    
-    public virtual void Main () {}
 }

@@ -106,7 +106,5 @@ public class PurchaseScript : MonoBehaviour {
 		
 		Debug.Log("consumePurchaseFailedEvent: " + error);
 	}
-
-	public virtual void Main (){}
 	
 }

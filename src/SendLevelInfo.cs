@@ -105,7 +105,4 @@ public class SendLevelInfo : MonoBehaviour {
 	
 		Application.LoadLevel(loadScene);
 	}
-	
-	public virtual void  Main (){
-	}
 }

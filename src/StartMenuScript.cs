@@ -84,6 +84,4 @@ public class StartMenuScript : MonoBehaviour {
 	}	   
 	
 	#endregion
-    
-    public virtual void Main () {}
 }

@@ -64,6 +64,4 @@ public class TwisterScript : MonoBehaviour {
 		yield return new WaitForSeconds(twisterSpawnInterval);
 		SpawnTwister (isEnabled);
 	}
-    
-    public virtual void Main () {}
 }
