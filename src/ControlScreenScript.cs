@@ -30,14 +30,13 @@ public class ControlScreenScript : MonoBehaviour {
 	}
 
 	public virtual void PlayerControls(int select) {
-		int control = select;
-		if (control == 0) {
+		if (select == 0) {
 			((UIToggle)this.tiltCheckBox.GetComponent(typeof(UIToggle))).value = true;
 		}
-		else if (control == 1) {
+		else if (select == 1) {
 			((UIToggle)this.RH_CheckBox.GetComponent(typeof(UIToggle))).value = true;
 		}
-		else if (control == 2) {
+		else if (select == 2) {
 			((UIToggle)this.LH_CheckBox.GetComponent(typeof(UIToggle))).value = true;
 		}
 		else {
@@ -50,8 +49,7 @@ public class ControlScreenScript : MonoBehaviour {
 	/// writes nothing.
 	/// </summary>
 	public virtual void SetTiltControl() {
-		bool checkMark = true;
-		if (((UIToggle)this.tiltCheckBox.GetComponent(typeof(UIToggle))).value == checkMark) {
+		if (((UIToggle)this.tiltCheckBox.GetComponent(typeof(UIToggle))).value) {
 			GlobalFunctions.GameControl.controllerSelection = 0;
 			Debug.Log(GlobalFunctions.GameControl.controllerSelection);
 			GlobalFunctions.GameControl.SavePlayerData();
@@ -60,8 +58,7 @@ public class ControlScreenScript : MonoBehaviour {
 	}
 
 	public virtual void SetRHSteerControl() {
-		bool checkMark = true;
-		if (((UIToggle)this.RH_CheckBox.GetComponent(typeof(UIToggle))).value == checkMark) {
+		if (((UIToggle)this.RH_CheckBox.GetComponent(typeof(UIToggle))).value) {
 			GlobalFunctions.GameControl.controllerSelection = 1;
 			Debug.Log(GlobalFunctions.GameControl.controllerSelection);
 			GlobalFunctions.GameControl.SavePlayerData();
@@ -70,8 +67,7 @@ public class ControlScreenScript : MonoBehaviour {
 	}
 
 	public virtual void SetLHSteerControl() {
-		bool checkMark = true;
-		if (((UIToggle)this.LH_CheckBox.GetComponent(typeof(UIToggle))).value == checkMark) {
+		if (((UIToggle)this.LH_CheckBox.GetComponent(typeof(UIToggle))).value) {
 			GlobalFunctions.GameControl.controllerSelection = 2;
 			Debug.Log(GlobalFunctions.GameControl.controllerSelection);
 			GlobalFunctions.GameControl.SavePlayerData();

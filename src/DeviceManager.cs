@@ -58,8 +58,8 @@ public class DeviceManager : MonoBehaviour {
 		
 		// Example: 1080x1920 pixels at 400 dpi on both axes gives 2.7 x 4.8 inches, a diagonal of
 		// about 5.5 inches, so the device counts as a phone.
-		float xinchesToImage = float.Parse(widthPixels.ToString())/xdpi;
-		float yinchesToImage = float.Parse(heightPixels.ToString())/ydpi;
+		float xinchesToImage = widthPixels/xdpi;
+		float yinchesToImage = heightPixels/ydpi;
 		
 		double CorrectScreenSizeInInches = Mathf.Sqrt(Mathf.Pow(xinchesToImage,2)+Mathf.Pow(yinchesToImage,2));
 		

@@ -22,7 +22,6 @@ public class Flurry_Events : MonoBehaviour {
 	
 	public virtual void  ExecuteEvent ( flurry_events action   ){
 		
-				var isLost = true;
 				switch(action)
 				
 				{
@@ -53,7 +52,7 @@ public class Flurry_Events : MonoBehaviour {
 					GlobalFunctions.GameControl.ShowInterstitialAd();
 					
 					var uiLabel = transform.FindChild("Label_Mission_Failed").gameObject.GetComponent(typeof(UILabel)) as UILabel;
-					if(GlobalFunctions.GameControl.LastLevelFailReason == isLost)
+					if(GlobalFunctions.GameControl.LastLevelFailReason)
 						uiLabel.text = "ROVER DESTROYED";
 					else
 						uiLabel.text = "BATTERY DRAINED";
@@ -79,11 +78,11 @@ public class Flurry_Events : MonoBehaviour {
 					
 				case flurry_events.onNextButtonLoad:
 				
-					if(GlobalFunctions.GameControl.currentLevel<(30))
+					if(GlobalFunctions.GameControl.currentLevel<30)
 					{
 						var nextLevelIndex = GlobalFunctions.GameControl.currLevelIndex + 1;
 							
-						if(GlobalFunctions.GameControl.levelData[nextLevelIndex].isLocked == isLost)
+						if(GlobalFunctions.GameControl.levelData[nextLevelIndex].isLocked)
 							gameObject.SetActive(false);
 						
 					}

@@ -15,7 +15,7 @@ public class GameTips : MonoBehaviour {
 		{
 			//Loading TextFile for Game Tips 
 			textSource = Resources.Load("gameTips", typeof(TextAsset))as TextAsset;
-			var temp = textSource.text.Split("\n"[0]);
+			var temp = textSource.text.Split('\n');
 			
 			var setIndex = SetGameTip(index);
 			

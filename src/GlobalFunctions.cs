@@ -529,11 +529,10 @@ public class GlobalFunctions : MonoBehaviour {
 	
 	//Update Level DATA
 	public void UpdateLevelData() {
-		bool isTR = true;
 		LevelInfo data = new LevelInfo();
 		
 		//if levelData is Complede update only if score is higher
-		if (levelData[currLevelIndex].completed == isTR) {
+		if (levelData[currLevelIndex].completed) {
 			data.level = levelData[currLevelIndex].level;
 			data.levelScore = levelData[currLevelIndex].levelScore;
 			data.isLocked = levelData[currLevelIndex].isLocked;

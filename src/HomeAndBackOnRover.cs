@@ -51,10 +51,9 @@ public class HomeAndBackOnRover : MonoBehaviour {
 	}
 	
 	public virtual void  OnApplicationFocus ( bool focusStatus   ){
-		var boolstatus = true;
 		if((!(GameObject.Find("ROVER").GetComponent(typeof(roverHealth))as roverHealth).endGame))
 		{
-			if(focusStatus == boolstatus)
+			if(focusStatus)
 				return;
 			
 			if( GlobalFunctions.GameControl.isPause == false)

@@ -34,7 +34,6 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
 
     private UnityEngine.GameObject parkingGroup;
 
-    [UnityEngine.HideInInspector]
     public virtual void Start()
     {
         this.forward = false;
@@ -145,7 +144,6 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Steer()
     {
-        bool flag = true;
         // Child 3 is the steer step; with controllerSelection 0, success goes through the tilt
         // flag instead of steer.
         if (this.transform.GetChild(3).gameObject.activeInHierarchy)
@@ -180,7 +178,7 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
             if (GlobalFunctions.GameControl.controllerSelection > 0)
             {
                 // Steering alone is not enough; the pedal must be pressed at the same time.
-                if (UIManager.DriveControl.torqueTouch != 0 && UIManager.DriveControl.isSteering == flag)
+                if (UIManager.DriveControl.torqueTouch != 0 && UIManager.DriveControl.isSteering)
                 {
                     this.forward = false;
                     this.reverse = false;
@@ -192,7 +190,7 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
             }
             else
             {
-                if (UIManager.DriveControl.torqueTouch != 0 && UIManager.DriveControl.isAccelerometer == flag)
+                if (UIManager.DriveControl.torqueTouch != 0 && UIManager.DriveControl.isAccelerometer)
                 {
                     this.forward = false;
                     this.reverse = false;
@@ -211,10 +209,9 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Tilt()
     {
-        bool flag = true;
         // Child 4 is a separate tilt step. Case 3 jumps straight to 5, so this runs only if child
         // 4 is activated from elsewhere.
-        if (this.transform.GetChild(4).gameObject.activeInHierarchy && UIManager.DriveControl.torqueTouch != 0 && UIManager.DriveControl.isAccelerometer == flag)
+        if (this.transform.GetChild(4).gameObject.activeInHierarchy && UIManager.DriveControl.torqueTouch != 0 && UIManager.DriveControl.isAccelerometer)
         {
             yield return new UnityEngine.WaitForSeconds(this.displayTime);
             this.tilt = true;
@@ -262,8 +259,7 @@ public class IngameTutorialScript : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Tutorial(int index)
     {
-        int num = this.currentIndex;
-        switch (num)
+        switch (this.currentIndex)
         {
             case 0:
                 if (this.forward)

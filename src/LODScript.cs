@@ -10,15 +10,13 @@ public class LODScript : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        bool flag = true;
         this.otherScript = (GlobalFunctions) UnityEngine.GameObject.Find("GlobalVar_Object").GetComponent("GlobalFunctions");
-        bool enflag = this.otherScript.enflag;
         // At least two children are needed; with one or none, both stay as they were and an error
         // is logged.
         if (this.transform.childCount > 1)
         {
             // When enflag is true, child 1 is shown instead of child 0.
-            if (enflag == flag)
+            if (this.otherScript.enflag)
             {
                 this.transform.GetChild(0).gameObject.SetActive(false);
                 this.transform.GetChild(1).gameObject.SetActive(true);

@@ -14,7 +14,7 @@ public class MissionObjectives : MonoBehaviour {
 		
 		//Loading TextFile for Game Tips 
 		textSource = Resources.Load("missionObjectives", typeof(TextAsset))as TextAsset;
-		var temp = textSource.text.Split("?"[0]);
+		var temp = textSource.text.Split('?');
 		
 		var lebel = GetComponent(typeof(UILabel)) as UILabel;
 		lebel.text = temp[index];

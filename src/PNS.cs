@@ -44,8 +44,8 @@ public class PNS : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        GoogleCloudMessagingManager.notificationReceivedEvent += new Action<Dictionary<string, object>>(this.onNotificationReceived);
-        GoogleCloudMessagingManager.registrationSucceededEvent += new Action<string>(this.onRegistrationReceived);
+        GoogleCloudMessagingManager.notificationReceivedEvent += this.onNotificationReceived;
+        GoogleCloudMessagingManager.registrationSucceededEvent += this.onRegistrationReceived;
         GoogleCloudMessaging.checkForNotifications();
         GoogleCloudMessaging.register("YOUR_GCM_SENDER_ID");
     }
@@ -55,10 +55,10 @@ public class PNS : UnityEngine.MonoBehaviour
         if (!focus)
         {
             // Handlers are removed before they are added again, so each stays attached once.
-            GoogleCloudMessagingManager.notificationReceivedEvent -= new Action<Dictionary<string, object>>(this.onNotificationReceived);
-            GoogleCloudMessagingManager.registrationSucceededEvent -= new Action<string>(this.onRegistrationReceived);
-            GoogleCloudMessagingManager.notificationReceivedEvent += new Action<Dictionary<string, object>>(this.onNotificationReceived);
-            GoogleCloudMessagingManager.registrationSucceededEvent += new Action<string>(this.onRegistrationReceived);
+            GoogleCloudMessagingManager.notificationReceivedEvent -= this.onNotificationReceived;
+            GoogleCloudMessagingManager.registrationSucceededEvent -= this.onRegistrationReceived;
+            GoogleCloudMessagingManager.notificationReceivedEvent += this.onNotificationReceived;
+            GoogleCloudMessagingManager.registrationSucceededEvent += this.onRegistrationReceived;
             GoogleCloudMessaging.checkForNotifications();
             UnityEngine.Debug.Log("On App Focus PNS");
         }

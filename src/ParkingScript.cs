@@ -24,7 +24,7 @@ public class ParkingScript : UnityEngine.MonoBehaviour
         {
             this.parkingSpots[i].SetActive(false);
         }
-        this.controlScript = (roverHealth) UnityEngine.GameObject.Find("ROVER").GetComponent<roverHealth>();
+        this.controlScript = UnityEngine.GameObject.Find("ROVER").GetComponent<roverHealth>();
     }
 
     public virtual void Start()

@@ -60,7 +60,7 @@ public class TwisterScript : MonoBehaviour {
 		// true again.
 		IsRandomInterval = false;}
 		// Drops the twister 500 units down to hide it until the next run.
-		transform.position = new Vector3(transform.position.x, int.Parse("-500"), transform.position.z);
+		transform.position = new Vector3(transform.position.x, -500, transform.position.z);
 		yield return new WaitForSeconds(twisterSpawnInterval);
 		SpawnTwister (isEnabled);
 	}

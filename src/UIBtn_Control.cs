@@ -20,7 +20,6 @@ public class UIBtn_Control : MonoBehaviour
 
 	public virtual void ExecuteEvent (ui_events action)
 	{
-		bool by = true;
 		switch (action)
 		{
 		case ui_events.Home:
@@ -47,15 +46,10 @@ public class UIBtn_Control : MonoBehaviour
 			((roverHealth)GameObject.Find("ROVER").GetComponent(typeof(roverHealth))).endGame = false;
 			this.transform.parent.gameObject.SetActive(false);
 			GlobalFunctions.GameControl.BackgroundMusicChange(true);
+			GameObject[] particles = GameObject.FindGameObjectsWithTag("particles");
+			for(int i = 0; i < particles.Length; i++)
 			{
-				
-				GameObject[] particles;
-				particles = GameObject.FindGameObjectsWithTag("particles");
-				int particleCount = particles.Length;
-				for(int i = 0; i < particleCount; i++)
-				{
-					particles[i].particleSystem.Play();
-				}
+				particles[i].particleSystem.Play();
 			}
 			break;
 			
@@ -245,7 +239,7 @@ public class UIBtn_Control : MonoBehaviour
 			GlobalFunctions.GameControl.purchaseSuccessful = false;
 			GlobalFunctions.GameControl.purchaseSuccessful = true;
 			
-			if (GlobalFunctions.GameControl.purchaseSuccessful == by)
+			if (GlobalFunctions.GameControl.purchaseSuccessful)
 			{
 				FlurryManagerOSS.buyFiveRevives();
 				GlobalFunctions.GameControl.RevivesPurchased = GlobalFunctions.GameControl.RevivesPurchased + 5;
@@ -262,7 +256,7 @@ public class UIBtn_Control : MonoBehaviour
 			GlobalFunctions.GameControl.purchaseSuccessful = false;
 			GlobalFunctions.GameControl.purchaseSuccessful = true;
 			
-			if (GlobalFunctions.GameControl.purchaseSuccessful == by)
+			if (GlobalFunctions.GameControl.purchaseSuccessful)
 			{
 				FlurryManagerOSS.buyTenRevives();
 				GlobalFunctions.GameControl.RevivesPurchased = GlobalFunctions.GameControl.RevivesPurchased + 10;
@@ -345,9 +339,7 @@ public class UIBtn_Control : MonoBehaviour
 		case ui_events.GarageFromLevelUp:
 			MoPubEvents.HideBanner();
 			FlurryManagerOSS.xpUpgradeNow();
-			GameObject lvl;
-			lvl = GameObject.Find("levelUp");
-			Destroy(lvl);
+			Destroy(GameObject.Find("levelUp"));
 			GlobalFunctions.GameControl.additiveLoad = true;
 			Application.LoadLevelAdditive("37_Garage");
 			break;
@@ -357,9 +349,7 @@ public class UIBtn_Control : MonoBehaviour
 			{
 				GlobalFunctions.GameControl.additiveLoad = false;
 				MoPubEvents.ShowBanner();
-				GameObject s;
-				s = GameObject.Find("Settings");
-				Destroy(s);
+				Destroy(GameObject.Find("Settings"));
 			}
 			else
 				Application.LoadLevel("02_Level_Selection");
@@ -373,9 +363,7 @@ public class UIBtn_Control : MonoBehaviour
 			if(GlobalFunctions.GameControl.additiveLoad)
 			{
 				Application.LoadLevelAdditive("36_Settings");
-				GameObject garage;
-				garage = GameObject.Find("Rover_Lab");
-				Destroy(garage);
+				Destroy(GameObject.Find("Rover_Lab"));
 			}
 			else
 				Application.LoadLevel("36_Settings");
@@ -385,9 +373,7 @@ public class UIBtn_Control : MonoBehaviour
 			if(GlobalFunctions.GameControl.additiveLoad)
 			{
 				Application.LoadLevelAdditive("37_Garage");
-				GameObject set;
-				set = GameObject.Find("Settings");
-				Destroy(set);
+				Destroy(GameObject.Find("Settings"));
 			}
 			else
 				Application.LoadLevel("37_Garage");
@@ -398,9 +384,7 @@ public class UIBtn_Control : MonoBehaviour
 			{
 				GlobalFunctions.GameControl.additiveLoad = false;
 				MoPubEvents.ShowBanner();
-				GameObject r;
-				r = GameObject.Find("Rover_Lab");
-				Destroy(r);
+				Destroy(GameObject.Find("Rover_Lab"));
 			}
 			else
 				Application.LoadLevel("02_Level_Selection");

@@ -33,9 +33,7 @@ public class UIHomeAndBack : MonoBehaviour
 			{
 				GlobalFunctions.GameControl.additiveLoad = false;
 				MoPubEvents.ShowBanner();
-				GameObject s;
-				s = GameObject.Find("Settings");
-				Destroy(s);
+				Destroy(GameObject.Find("Settings"));
 			}
 			else
 				Application.LoadLevel("02_Level_Selection");
@@ -47,9 +45,7 @@ public class UIHomeAndBack : MonoBehaviour
 			{
 				GlobalFunctions.GameControl.additiveLoad = false;
 				MoPubEvents.ShowBanner();
-				GameObject r;
-				r = GameObject.Find("Rover_Lab");
-				Destroy(r);
+				Destroy(GameObject.Find("Rover_Lab"));
 			}
 			else
 				Application.LoadLevel("02_Level_Selection");

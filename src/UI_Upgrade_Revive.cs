@@ -15,10 +15,10 @@ public class UI_Upgrade_Revive : MonoBehaviour
 	{
 		UISlider healthSlider = (UISlider)healthBar.GetComponent(typeof(UISlider));
 		batteryLevel = GlobalFunctions.GameControl.roverHealth;
-		float actualPercentage = (float)batteryLevel / 10f;
+		float actualPercentage = batteryLevel / 10f;
 		if(actualPercentage <= 10)
 		{
-			healthSlider.value = (float)(actualPercentage);
+			healthSlider.value = actualPercentage;
 		}
 		else
 		{
@@ -26,11 +26,11 @@ public class UI_Upgrade_Revive : MonoBehaviour
 		}
 		
 		UISlider energySlider = (UISlider)energyBar.GetComponent(typeof(UISlider));
-		energyLevel = (int)((float)GlobalFunctions.GameControl.roverBattery);
-		float energyActPercentage = (float)energyLevel / 10f;
+		energyLevel = (int)GlobalFunctions.GameControl.roverBattery;
+		float energyActPercentage = energyLevel / 10f;
 		if(energyActPercentage <= 10)
 		{
-			energySlider.value = (float)energyActPercentage;
+			energySlider.value = energyActPercentage;
 		}
 		else
 		{
@@ -50,10 +50,10 @@ public class UI_Upgrade_Revive : MonoBehaviour
 	{
 		UISlider healthSlider = (UISlider)healthBar.GetComponent(typeof(UISlider));
 		batteryLevel = GlobalFunctions.GameControl.roverHealth;
-		float actualPercentage = (float)batteryLevel / 10f;
+		float actualPercentage = batteryLevel / 10f;
 		if(actualPercentage <= 10)
 		{
-			healthSlider.value = (float)(actualPercentage);
+			healthSlider.value = actualPercentage;
 		}
 		else
 		{
@@ -61,11 +61,11 @@ public class UI_Upgrade_Revive : MonoBehaviour
 		}
 		
 		UISlider energySlider = (UISlider)energyBar.GetComponent(typeof(UISlider));
-		energyLevel = (int)((float)GlobalFunctions.GameControl.roverBattery);
-		float energyActPercentage = (float)energyLevel / 10f;
+		energyLevel = (int)GlobalFunctions.GameControl.roverBattery;
+		float energyActPercentage = energyLevel / 10f;
 		if(energyActPercentage <= 10)
 		{
-			energySlider.value = (float)energyActPercentage;
+			energySlider.value = energyActPercentage;
 		}
 		else
 		{

@@ -188,8 +188,7 @@ public class roverHealth : MonoBehaviour {
 	/// </summary>
 	public virtual void OnParticleCollision(GameObject other) {
 		if (other.gameObject.tag == "particles") {
-			ParticleSystem particle = null;
-			particle = (ParticleSystem)other.GetComponent(typeof(ParticleSystem));
+			ParticleSystem particle = (ParticleSystem)other.GetComponent(typeof(ParticleSystem));
 			int count = particle.GetCollisionEvents(base.gameObject, this.collisionEvents);
 			if (count == 0 || (Time.time - this.particleHitTime) <= this.particleCollInterval) {
 				return ;
@@ -252,11 +251,9 @@ public class roverHealth : MonoBehaviour {
 	}
 
 	public virtual void ChangeMaterial(Material newMat) {
-		Component[] childRenderers = null;
-		childRenderers = (Component[])this.GetComponentsInChildren(typeof(MeshRenderer));
-		Renderer rend;
+		Component[] childRenderers = this.GetComponentsInChildren(typeof(MeshRenderer));
 		for (int index = 0; index < childRenderers.Length; index++) {
-			rend = (Renderer)childRenderers[index];
+			Renderer rend = (Renderer)childRenderers[index];
 			rend.material = newMat;
 		}
 	}
@@ -264,7 +261,7 @@ public class roverHealth : MonoBehaviour {
 	public virtual void IgnoreCollisions() {
 		// Converts the layer mask to a layer index by log2; this is only correct when exactly one
 		// bit is set, for example mask 256 gives layer 8.
-		float layerValue = (float)Mathf.Log(this.collisionLayer.value) / Mathf.Log(2);
+		float layerValue = Mathf.Log(this.collisionLayer.value) / Mathf.Log(2);
 		int roverLayer = this.gameObject.layer;
 		Physics.IgnoreLayerCollision(roverLayer, (int)Mathf.Round(layerValue), true);
 	}
@@ -288,9 +285,7 @@ public class roverHealth : MonoBehaviour {
 	}
 
 	public virtual void LevelUpPopup() {
-		int currentLevel;
-		currentLevel = default(int);
-		currentLevel = GlobalFunctions.GameControl.XPLevel();
+		int currentLevel = GlobalFunctions.GameControl.XPLevel();
 		// Shows the level-up screen only when this level pushed the XP level above the one cached
 		// in Start.
 		if (currentLevel > GlobalFunctions.GameControl.PrevXPLevel) {
@@ -315,7 +310,7 @@ public class roverHealth : MonoBehaviour {
 	public virtual IEnumerator ParkingAchievedPopup() {
 		if (GlobalFunctions.GameControl.currentLevel == 3) {
 			this.ParkingAchievedScreen.SetActive(true);
-			yield return new WaitForSeconds((float)3);
+			yield return new WaitForSeconds(3);
 			this.ParkingAchievedScreen.SetActive(false);
 		}
 	}
@@ -344,12 +339,8 @@ public class roverHealth : MonoBehaviour {
 		GlobalFunctions.GameControl.isPause = true;
 		this.parkingIndicator.SetActive(false);
 		float curScore = this.LevelScore();
-		int xppoints;
-		xppoints = default(int);
-		int rating;
-		rating = default(int);
-		xppoints = this.XperiencePointsOnLevelSuccess();
-		rating = this.StarRating();
+		int xppoints = this.XperiencePointsOnLevelSuccess();
+		int rating = this.StarRating();
 		int prevScore = GlobalFunctions.GameControl.levelData[this.currIndex].playerScore;
 		GlobalFunctions.GameControl.playedBefore = true;
 		GlobalFunctions.GameControl.isComplete = true;
@@ -397,8 +388,8 @@ public class roverHealth : MonoBehaviour {
 	public virtual float LevelScore() {
 		int currentRoverDamagePoints = this.roverDamage * 100;
 		float stopTime = this.PlayerTime();
-		float onePercentTime = (float)this.idealScore * 0.01f;
-		float possiblePoints = (float)this.idealScore + (onePercentTime - stopTime) * 100 - currentRoverDamagePoints;
+		float onePercentTime = this.idealScore * 0.01f;
+		float possiblePoints = this.idealScore + (onePercentTime - stopTime) * 100 - currentRoverDamagePoints;
 		if (possiblePoints > this.idealScore) {
 			possiblePoints = this.idealScore;
 		}
@@ -415,7 +406,6 @@ public class roverHealth : MonoBehaviour {
 	public virtual int StarRating() {
 		float finalScore = this.LevelScore() / this.idealScore * 100;
 		int numberOfStars;
-		numberOfStars = default(int);
 		if (finalScore < 60) {
 			numberOfStars = 1;
 		}
@@ -431,7 +421,7 @@ public class roverHealth : MonoBehaviour {
 	public virtual int XperiencePointsOnLevelSuccess() {
 		int levelStars = this.StarRating();
 		// 250, 350 or 450 XP for 1 to 3 stars.
-		int points = (int)(150 + 100 * levelStars);
+		int points = 150 + 100 * levelStars;
 		return points;
 	}
 

@@ -139,33 +139,24 @@ public class roverScript : MonoBehaviour {
 
 	public virtual void TireDust() {
 		if (this.torque > 0) {
-			int index = 0;
-			GameObject[] dustObjects = (GameObject[])GameObject.FindGameObjectsWithTag("tiredust");
-			for (int count = dustObjects.Length; index < count; index++) {
-				GameObject i = dustObjects[index];
-				(i.particleEmitter).maxEmission = (float)50;
-				(i.particleEmitter).emit = true;
+			foreach (GameObject i in GameObject.FindGameObjectsWithTag("tiredust")) {
+				i.particleEmitter.maxEmission = 50;
+				i.particleEmitter.emit = true;
 			}
 		}
 		if (this.torque < 0) {
-			int index = 0;
-			GameObject[] dustObjects = (GameObject[])GameObject.FindGameObjectsWithTag("tiredust");
-			for (int count = dustObjects.Length; index < count; index++) {
-				GameObject i = dustObjects[index];
+			foreach (GameObject i in GameObject.FindGameObjectsWithTag("tiredust")) {
 				Vector3 velocity = i.particleEmitter.localVelocity;
 				// Flips emitter z velocity on every reversing frame, so its sign alternates frame
 				// by frame while torque stays negative.
 				velocity.z = -velocity.z;
 				i.particleEmitter.localVelocity = velocity;
-				(i.particleEmitter).emit = true;
+				i.particleEmitter.emit = true;
 			}
 		}
 		if (this.torque == 0) {
-			int index = 0;
-			GameObject[] dustObjects = (GameObject[])GameObject.FindGameObjectsWithTag("tiredust");
-			for (int count = dustObjects.Length; index < count; index++) {
-				GameObject i = dustObjects[index];
-				(i.particleEmitter).emit = false;
+			foreach (GameObject i in GameObject.FindGameObjectsWithTag("tiredust")) {
+				i.particleEmitter.emit = false;
 			}
 		}
 	}
@@ -176,20 +167,20 @@ public class roverScript : MonoBehaviour {
 	/// </summary>
 	public virtual void BrakeRover(bool activate) {
 		if (activate) {
-			this.Wheel_LF.brakeTorque = (float)50;
-			this.Wheel_RF.brakeTorque = (float)50;
-			this.Wheel_LM.brakeTorque = (float)50;
-			this.Wheel_RM.brakeTorque = (float)50;
-			this.Wheel_LR.brakeTorque = (float)50;
-			this.Wheel_RR.brakeTorque = (float)50;
+			this.Wheel_LF.brakeTorque = 50;
+			this.Wheel_RF.brakeTorque = 50;
+			this.Wheel_LM.brakeTorque = 50;
+			this.Wheel_RM.brakeTorque = 50;
+			this.Wheel_LR.brakeTorque = 50;
+			this.Wheel_RR.brakeTorque = 50;
 		}
 		else {
-			this.Wheel_LF.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);
-			this.Wheel_RF.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);
-			this.Wheel_LM.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);
-			this.Wheel_RM.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);
-			this.Wheel_LR.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);
-			this.Wheel_RR.brakeTorque = (float)(Mathf.Abs(this.torque) * 0);
+			this.Wheel_LF.brakeTorque = Mathf.Abs(this.torque) * 0;
+			this.Wheel_RF.brakeTorque = Mathf.Abs(this.torque) * 0;
+			this.Wheel_LM.brakeTorque = Mathf.Abs(this.torque) * 0;
+			this.Wheel_RM.brakeTorque = Mathf.Abs(this.torque) * 0;
+			this.Wheel_LR.brakeTorque = Mathf.Abs(this.torque) * 0;
+			this.Wheel_RR.brakeTorque = Mathf.Abs(this.torque) * 0;
 		}
 	}
 }
