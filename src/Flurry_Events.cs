@@ -92,8 +92,8 @@ public class Flurry_Events : MonoBehaviour {
 				case flurry_events.onFreeUpgradeButtonLoad:
 					if(GlobalFunctions.GameControl.freeUpgradeQualify == false)
 					{
-						var uiLabel1 = transform.GetChild(0).gameObject.GetComponent(typeof(UILabel)) as UILabel;
-						uiLabel1.text = "RATE US";
+						var rateUsLabel = transform.GetChild(0).gameObject.GetComponent(typeof(UILabel)) as UILabel;
+						rateUsLabel.text = "RATE US";
 					}
 					
 					break;

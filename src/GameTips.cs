@@ -15,26 +15,26 @@ public class GameTips : MonoBehaviour {
 		{
 			//Loading TextFile for Game Tips 
 			textSource = Resources.Load("gameTips", typeof(TextAsset))as TextAsset;
-			var temp = textSource.text.Split('\n');
+			var tips = textSource.text.Split('\n');
 			
 			var setIndex = SetGameTip(index);
 			
-			var lebel = GetComponent(typeof(UILabel)) as UILabel;
-			lebel.text = temp[setIndex];
+			var label = GetComponent(typeof(UILabel)) as UILabel;
+			label.text = tips[setIndex];
 			
-			var uiSprite = levelImage.GetComponent(typeof(UITexture)) as UITexture;			
-			uiSprite.mainTexture= levelClips[setIndex];
+			var uiTexture = levelImage.GetComponent(typeof(UITexture)) as UITexture;			
+			uiTexture.mainTexture= levelClips[setIndex];
 		}
 		else
 		{
 			var parent = transform.parent;
-			var trRover = parent.transform.FindChild("Sprite_GameTips").gameObject;
-			var trBack = parent.transform.FindChild("Label_GameTips").gameObject;
-			var trBack2 = parent.transform.FindChild("Texture_bg").gameObject;
+			var tipSprite = parent.transform.FindChild("Sprite_GameTips").gameObject;
+			var tipLabel = parent.transform.FindChild("Label_GameTips").gameObject;
+			var background = parent.transform.FindChild("Texture_bg").gameObject;
 			
-			trRover.SetActive(false);
-			trBack.SetActive(false);
-			trBack2.SetActive(false);
+			tipSprite.SetActive(false);
+			tipLabel.SetActive(false);
+			background.SetActive(false);
 			gameObject.SetActive(false);
 		}
 	}

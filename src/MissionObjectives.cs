@@ -14,12 +14,12 @@ public class MissionObjectives : MonoBehaviour {
 		
 		//Loading TextFile for Game Tips 
 		textSource = Resources.Load("missionObjectives", typeof(TextAsset))as TextAsset;
-		var temp = textSource.text.Split('?');
+		var objectives = textSource.text.Split('?');
 		
-		var lebel = GetComponent(typeof(UILabel)) as UILabel;
-		lebel.text = temp[index];
+		var label = GetComponent(typeof(UILabel)) as UILabel;
+		label.text = objectives[index];
 		
-		var uiSprite = levelImage.GetComponent(typeof(UITexture)) as UITexture;			
-		uiSprite.mainTexture= levelClips[index];
+		var uiTexture = levelImage.GetComponent(typeof(UITexture)) as UITexture;			
+		uiTexture.mainTexture= levelClips[index];
 	}
 }

@@ -23,15 +23,15 @@ public class ObliqueNear : MonoBehaviour
 
     public virtual void OnPreCull()
     {
-        Matrix4x4 matrix4x = camera.projectionMatrix;
+        Matrix4x4 projection = camera.projectionMatrix;
         Matrix4x4 worldToCameraMatrix = camera.worldToCameraMatrix;
         Vector3 point = worldToCameraMatrix.MultiplyPoint(plane.position);
         // Only plane.position is used. The normal is always world down in camera space, and w puts
         // the plane through that point.
-        Vector3 lhs = worldToCameraMatrix.MultiplyVector(-Vector3.up);
-        lhs.Normalize();
-        Vector4 clipPlane = lhs;
-        clipPlane.w = -Vector3.Dot(lhs, point);
-        camera.projectionMatrix = CalculateObliqueMatrix(matrix4x, clipPlane);
+        Vector3 normal = worldToCameraMatrix.MultiplyVector(-Vector3.up);
+        normal.Normalize();
+        Vector4 clipPlane = normal;
+        clipPlane.w = -Vector3.Dot(normal, point);
+        camera.projectionMatrix = CalculateObliqueMatrix(projection, clipPlane);
     }
 }

@@ -51,9 +51,9 @@ public class Pager : MonoBehaviour {
 		
 		var sliderValue = (slider.GetComponent(typeof(UISlider))as UISlider).value;
 		var target = Mathf.Lerp(-1,sliderSteps-2,sliderValue);
-		var temp = GameObject.Find("LevelGrid");
+		var levelGrid = GameObject.Find("LevelGrid");
 		
-		(temp.GetComponent(typeof(UICenterOnChild))as UICenterOnChild).CenterOn(temp.transform.GetChild((int)target).transform);
+		(levelGrid.GetComponent(typeof(UICenterOnChild))as UICenterOnChild).CenterOn(levelGrid.transform.GetChild((int)target).transform);
 		
 	}
 	
@@ -61,9 +61,9 @@ public class Pager : MonoBehaviour {
 		
 		var sliderValue = (slider.GetComponent(typeof(UISlider))as UISlider).value;
 		var target = Mathf.Lerp(1,sliderSteps,sliderValue);
-		var temp = GameObject.Find("LevelGrid");
+		var levelGrid = GameObject.Find("LevelGrid");
 		
-		(temp.GetComponent(typeof(UICenterOnChild))as UICenterOnChild).CenterOn(temp.transform.GetChild((int)target).transform);
+		(levelGrid.GetComponent(typeof(UICenterOnChild))as UICenterOnChild).CenterOn(levelGrid.transform.GetChild((int)target).transform);
 		
 	}
 }

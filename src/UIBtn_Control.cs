@@ -100,8 +100,8 @@ public class UIBtn_Control : MonoBehaviour
 		case ui_events.PlayNextLevel:
 			if(GlobalFunctions.GameControl.currentLevel < 30)
 			{
-				int nexLevelIndex = GlobalFunctions.GameControl.currLevelIndex + 1;
-				if(!GlobalFunctions.GameControl.levelData[nexLevelIndex].isLocked)
+				int nextLevelIndex = GlobalFunctions.GameControl.currLevelIndex + 1;
+				if(!GlobalFunctions.GameControl.levelData[nextLevelIndex].isLocked)
 				{
 					MoPubEvents.HideBanner();
 					GlobalFunctions.GameControl.currentLevel++;

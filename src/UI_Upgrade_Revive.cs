@@ -7,15 +7,15 @@ public class UI_Upgrade_Revive : MonoBehaviour
 	public GameObject energyBar;
 	public GameObject upgradePoints;
 	public GameObject revivePoints;
-	private int batteryLevel;
+	private int healthLevel;
 	private int energyLevel;
 
 	// Use this for initialization
 	void Start ()
 	{
 		UISlider healthSlider = (UISlider)healthBar.GetComponent(typeof(UISlider));
-		batteryLevel = GlobalFunctions.GameControl.roverHealth;
-		float actualPercentage = batteryLevel / 10f;
+		healthLevel = GlobalFunctions.GameControl.roverHealth;
+		float actualPercentage = healthLevel / 10f;
 		if(actualPercentage <= 10)
 		{
 			healthSlider.value = actualPercentage;
@@ -49,8 +49,8 @@ public class UI_Upgrade_Revive : MonoBehaviour
 	void Update ()
 	{
 		UISlider healthSlider = (UISlider)healthBar.GetComponent(typeof(UISlider));
-		batteryLevel = GlobalFunctions.GameControl.roverHealth;
-		float actualPercentage = batteryLevel / 10f;
+		healthLevel = GlobalFunctions.GameControl.roverHealth;
+		float actualPercentage = healthLevel / 10f;
 		if(actualPercentage <= 10)
 		{
 			healthSlider.value = actualPercentage;

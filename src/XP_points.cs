@@ -10,7 +10,7 @@ public class XP_points : MonoBehaviour
     public virtual void Start()
     {
         UISlider slider = (UISlider)GetComponent(typeof(UISlider));
-        UILabel vucko = (UILabel)transform.GetChild(0).gameObject.GetComponent(typeof(UILabel));
+        UILabel levelText = (UILabel)transform.GetChild(0).gameObject.GetComponent(typeof(UILabel));
         UILabel pointText = (UILabel)transform.GetChild(1).gameObject.GetComponent(typeof(UILabel));
 
 
@@ -27,7 +27,7 @@ public class XP_points : MonoBehaviour
 
 
         pointText.text = xpPoints + " / " + lvl;
-        vucko.text = xpLevel.ToString();
+        levelText.text = xpLevel.ToString();
         // lvl is a float, so this is not integer division; 150 points toward 200 gives 0.75.
         float value = xpPoints / lvl;
         slider.value = value;

@@ -285,10 +285,10 @@ public class roverHealth : MonoBehaviour {
 	}
 
 	public virtual void LevelUpPopup() {
-		int currentLevel = GlobalFunctions.GameControl.XPLevel();
+		int xpLevel = GlobalFunctions.GameControl.XPLevel();
 		// Shows the level-up screen only when this level pushed the XP level above the one cached
 		// in Start.
-		if (currentLevel > GlobalFunctions.GameControl.PrevXPLevel) {
+		if (xpLevel > GlobalFunctions.GameControl.PrevXPLevel) {
 			FlurryManagerOSS.xpLevelUp();
 			this.LevelUpScreen.SetActive(true);
 		}

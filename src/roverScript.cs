@@ -25,7 +25,7 @@ public class roverScript : MonoBehaviour {
 	public float gearChangeRpm = 60;
 	public float rearSpeedRatio = 0.9f;
 	private GameObject persistentObject;
-	private roverHealth controlScript2;
+	private roverHealth healthScript;
 	public bool isKeyboardCtrl;
 
 	public virtual void Awake() {
@@ -40,7 +40,7 @@ public class roverScript : MonoBehaviour {
 
 	public virtual void Start() {
 		this.controlScript = (UIManager)this.gameObject.GetComponent("UIManager");
-		this.controlScript2 = (roverHealth)this.gameObject.GetComponent("roverHealth");
+		this.healthScript = (roverHealth)this.gameObject.GetComponent("roverHealth");
 		this.steerRatio = this.controlScript.uiSteerRatio;
 		// Shifts the center of mass 0.25 forward along z from the physics default.
 		this.rigidbody.centerOfMass = this.rigidbody.centerOfMass + new Vector3(0, 0, 0.25f);
@@ -55,7 +55,7 @@ public class roverScript : MonoBehaviour {
 			}
 			// Torque is forced to 0 when the battery is empty or the level has ended, whichever
 			// input is used.
-			if (this.controlScript2.batteryLife > 0 && !this.controlScript2.endGame) {
+			if (this.healthScript.batteryLife > 0 && !this.healthScript.endGame) {
 				this.torque = Input.GetAxis("Vertical");
 			}
 			else {
@@ -64,7 +64,7 @@ public class roverScript : MonoBehaviour {
 			this.steeringAngle = -35 * Input.GetAxis("Horizontal");
 		}
 		else {
-			if (this.controlScript2.batteryLife > 0 && !this.controlScript2.endGame) {
+			if (this.healthScript.batteryLife > 0 && !this.healthScript.endGame) {
 				this.torque = this.controlScript.torqueTouch;
 			}
 			else {
@@ -139,24 +139,24 @@ public class roverScript : MonoBehaviour {
 
 	public virtual void TireDust() {
 		if (this.torque > 0) {
-			foreach (GameObject i in GameObject.FindGameObjectsWithTag("tiredust")) {
-				i.particleEmitter.maxEmission = 50;
-				i.particleEmitter.emit = true;
+			foreach (GameObject dust in GameObject.FindGameObjectsWithTag("tiredust")) {
+				dust.particleEmitter.maxEmission = 50;
+				dust.particleEmitter.emit = true;
 			}
 		}
 		if (this.torque < 0) {
-			foreach (GameObject i in GameObject.FindGameObjectsWithTag("tiredust")) {
-				Vector3 velocity = i.particleEmitter.localVelocity;
+			foreach (GameObject dust in GameObject.FindGameObjectsWithTag("tiredust")) {
+				Vector3 velocity = dust.particleEmitter.localVelocity;
 				// Flips emitter z velocity on every reversing frame, so its sign alternates frame
 				// by frame while torque stays negative.
 				velocity.z = -velocity.z;
-				i.particleEmitter.localVelocity = velocity;
-				i.particleEmitter.emit = true;
+				dust.particleEmitter.localVelocity = velocity;
+				dust.particleEmitter.emit = true;
 			}
 		}
 		if (this.torque == 0) {
-			foreach (GameObject i in GameObject.FindGameObjectsWithTag("tiredust")) {
-				i.particleEmitter.emit = false;
+			foreach (GameObject dust in GameObject.FindGameObjectsWithTag("tiredust")) {
+				dust.particleEmitter.emit = false;
 			}
 		}
 	}
