@@ -40,13 +40,13 @@ public class GameTips : MonoBehaviour {
 	}
 
 	
-	public virtual int  SetGameTip ( object index   ){
+	public virtual int  SetGameTip ( int index   ){
 				var i = 0;
 				switch(index)
 				
 				{
 				case 0: 
-					i = (int)index;
+					i = index;
 					break;
 					
 				case 1: 

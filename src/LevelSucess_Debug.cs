@@ -12,9 +12,7 @@ public class LevelSucess_Debug : MonoBehaviour {
 	}
 	
 	public virtual void  OnClick (){
-		var clicked = name;
-		
-		switch(clicked)
+		switch(name)
 		{
 			case "Star1" :
 					GlobalFunctions.GameControl.currentStars = 1;
