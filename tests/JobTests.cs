@@ -6,7 +6,7 @@ using Xunit;
 public class JobTests : GameTest
 {
 	[Fact]
-	public void J01_LaunchCreatesSaveDataOnceAndKeepsOneGlobal()
+	public void LaunchCreatesSaveDataOnceAndKeepsOneGlobal()
 	{
 		GlobalFunctions first = G;
 		Assert.Equal("38_GameIntro", Scene);
@@ -42,7 +42,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J02_IntroQuitsOnConfirmationOpensMoreGamesAndPlaysFirstRun()
+	public void IntroQuitsOnConfirmationOpensMoreGamesAndPlaysFirstRun()
 	{
 		Run("key Escape");
 		Assert.True(On("QuitConfirmationScreen"));
@@ -59,7 +59,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J03_FirstRunControlsAreChosenAndSaved()
+	public void FirstRunControlsAreChosenAndSaved()
 	{
 		Run("click Btn_Play");
 		Assert.True(On("GetYouStartedScreen") && !On("ControlScreen"));
@@ -80,7 +80,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J04_LevelSelectionShowsLocksAndStarsAndOpensOnlyOpenLevels()
+	public void LevelSelectionShowsLocksAndStarsAndOpensOnlyOpenLevels()
 	{
 		G.levelData[0].starsObtained = 2;
 		Select();
@@ -101,7 +101,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J05_LoadingShowsObjectiveAndTipThenOpensTheLevel()
+	public void LoadingShowsObjectiveAndTipThenOpensTheLevel()
 	{
 		Select(2);
 		Run("click Btn_Level02");
@@ -115,7 +115,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J06_PedalsSteeringAndTiltDriveTheRover()
+	public void PedalsSteeringAndTiltDriveTheRover()
 	{
 		G.controllerSelection = 1;
 		Level(2, false);
@@ -149,7 +149,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J07_ParkingEachSpotInOrderWinsTheLevel()
+	public void ParkingEachSpotInOrderWinsTheLevel()
 	{
 		Level(3);
 		Run("move ROVER 0 0 15 0 0", "wait 0.1");
@@ -170,7 +170,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J08_RadiationDamagesAndAHealthLossFailsTheLevel()
+	public void RadiationDamagesAndAHealthLossFailsTheLevel()
 	{
 		roverHealth h = Level(2);
 		Run("move ROVER -40 0 0 0 0", "wait 1.6");
@@ -188,7 +188,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J09_PauseResumeAndThePauseMenu()
+	public void PauseResumeAndThePauseMenu()
 	{
 		Level(2);
 		Run("click Btn_Pause");
@@ -211,7 +211,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J10_TutorialFollowsTheInputToTheWin()
+	public void TutorialFollowsTheInputToTheWin()
 	{
 		G.controllerSelection = 1;
 		Level(1);
@@ -231,7 +231,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J11_SettingsChangeVolumeControlsAndResetProgress()
+	public void SettingsChangeVolumeControlsAndResetProgress()
 	{
 		G.points = 900;
 		Select(5);
@@ -260,7 +260,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J12_GarageUpgradesUpToTenAndBuysRevives()
+	public void GarageUpgradesUpToTenAndBuysRevives()
 	{
 		G.points = 1200;
 		G.roverBattery = 10;
@@ -287,7 +287,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J13_FreeUpgradeOnceThenRateUsAndTheReviewPrompt()
+	public void FreeUpgradeOnceThenRateUsAndTheReviewPrompt()
 	{
 		PlayerPrefs.SetInt("winCount", 3);
 		Level(1);
@@ -311,7 +311,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J14_TwisterSceneryAndCameraFollowTheirTargets()
+	public void TwisterSceneryAndCameraFollowTheirTargets()
 	{
 		Level(2);
 		Run("wait 2.5");
@@ -331,7 +331,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J15_PushRegistersOpensTheUrlOnceAndShowsTheBadge()
+	public void PushRegistersOpensTheUrlOnceAndShowsTheBadge()
 	{
 		Assert.Contains("push register YOUR_GCM_SENDER_ID", EngineHost.Records);
 		Assert.Single(EngineHost.Records, r => r.StartsWith("www http://androidpns.pushservice.example/android_devices/add?registration_id=YOUR_GCM_SENDER_ID-") && r.EndsWith("&app_id=YOUR_PNS_APP_ID&app_version=1.0&apns_env=production"));
@@ -347,7 +347,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_BannerPerScreenInterstitialEveryIntFreqEndAndAnalytics()
+	public void BannerPerScreenInterstitialEveryIntFreqEndAndAnalytics()
 	{
 		PlayerPrefs.SetInt("IntFreq", 2);
 		Level(2);
@@ -367,7 +367,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J17_DebugLevelsStarButtonsStatsAndMenuBox()
+	public void DebugLevelsStarButtonsStatsAndMenuBox()
 	{
 		Select();
 		Run("click Btn_DebugLevels");
