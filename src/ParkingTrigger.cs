@@ -42,7 +42,6 @@ public class ParkingTrigger : MonoBehaviour {
     public virtual void Start () 
     {	
 		roverParked = false;
-        BoxCollider bc = (BoxCollider)GetComponent(typeof(BoxCollider));
 		SetParkingColliderSize(type);
 
 		// Needs at least four slots in boundingPoints and four children under Bounds. Only the
